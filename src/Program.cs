@@ -24,9 +24,9 @@ namespace InstallAutoShowMsg
             {
                 IntPtr hWnd = IntPtr.Zero;
 
-                // Counts down from timeoutSeconds to 0 with a one-second sleep before each step,
-                // so 5 shows 5s through 0s and exits after about 6 seconds.
-                for (int i = timeoutSeconds; i >= 0; i--)
+                // Counts down from timeoutSeconds - 1 to 0 with a one-second sleep before each step,
+                // so 5 shows 4s through 0s and exits after about 5 seconds.
+                for (int i = timeoutSeconds - 1; i >= 0; i--)
                 {
                     Thread.Sleep(1000);
                     // Search only while the handle is unknown, because after the first rename the
