@@ -1,7 +1,6 @@
 /* Stand-in for Windows' user32.dll for running under Mono on X11: FindWindowW and
    SetWindowTextW only. X11 has no window classes, so FindWindow compares the title alone. */
 #include <X11/Xlib.h>
-#include <X11/Xatom.h>
 #include <string.h>
 
 static Display *dpy;
